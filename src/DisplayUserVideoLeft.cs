@@ -33,8 +33,8 @@ public class DisplayUserVideoLeft : UserPropertyDisplayer {
 
     public override void Display(User item) {
 
-        time1 = new DateTime(item.Time1);
-        time2 = new DateTime(item.Time2);
+        time1 = new DateTime((long)item.Time1);
+        time2 = new DateTime((long)item.Time2);
 
         RefreshAvailableVideo();
     }
