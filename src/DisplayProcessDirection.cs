@@ -30,7 +30,7 @@ public class DisplayProcessDirection : ProcessDirectionPropertyDisplayer {
 
             if (i == item.Count - 1 || item.GetDirection(i) != item.GetDirection(i + 1)) {
 
-                var directionItem = Instantiate(directionPrefab, transform, false).GetComponent<DirectionItem>();
+                var directionItem = Instantiate(directionPrefab, container, false).GetComponent<DirectionItem>();
 
                 // ArrowId is the index of the last arrow in its run, so the A, A, B example gives
                 // ids 1 and 2.

@@ -13,6 +13,14 @@ public class UserLevelDisplayer : Displayer<User, UserEvent>
     [SerializeField]
     private IntEvent onFragmentChange = new IntEvent();
 
+    /// <summary>
+    /// Starts the local count from the asset, which Awake has loaded.
+    /// </summary>
+    void Start()
+    {
+        Display();
+    }
+
     public override void Display()
     {
         fragment = Item.Fragment;
