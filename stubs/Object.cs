@@ -46,9 +46,7 @@ namespace UnityEngine
 
         static Transform Clone(Transform source, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(source.name, source is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]);
-            go.scene = null;
-            Engine.building?.Remove(go);
+            var go = GameObject.Asset(source.name, source is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]);
             go.activeSelf = source.gameObject.activeSelf;
             go.tag = source.gameObject.tag;
             map[source.gameObject] = go;
@@ -89,6 +87,14 @@ namespace UnityEngine
             }
             foreach (var type in components.Where(t => t != typeof(RectTransform)))
                 AddComponent(type);
+        }
+
+        /// <summary>An object kept out of every scene, as a prefab asset is.</summary>
+        internal static GameObject Asset(string name, params Type[] components)
+        {
+            var go = new GameObject(name, components) { scene = null };
+            Engine.building?.Remove(go);
+            return go;
         }
 
         public bool activeInHierarchy => !destroyed && activeSelf &&

@@ -45,7 +45,8 @@ public class EffectTests : Scene
     [Fact]
     public void Offset_scaler_scrolls_the_shared_texture_on_moving_axes()
     {
-        var scaler = Add<OffsetScaler>(null, ("speed", new Vector2(0.5f, 0)));
+        var scaler = Add<OffsetScaler>();
+        scaler.speedX(0.5f);
         var material = scaler.gameObject.AddComponent<Renderer>().sharedMaterial;
         material.mainTextureOffset = new Vector2(0, 0.3f);
         Frames(4, 1);

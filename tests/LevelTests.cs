@@ -37,11 +37,13 @@ public class LevelTests : Scene
     {
         var progress = Levels(1, 2);
         var displayer = Add<ProgressDisplayer>(Add<SceneLoader>(), ("item", progress));
+        Add<DisplayProgressLevelUnlocked>(displayer, ("onLevelUnlocked", On("first unlocked")), ("onLastLevelUnlocked", On("first frontier")));
         var entry = Add<DisplayProgressLevelUnlocked>(displayer, ("id", 1), ("onLevelUnlocked", On("unlocked")), ("onLevelNotUnlocked", On("locked")),
             ("onLastLevelUnlocked", On("frontier")), ("onPercentChange", On<FloatEvent, float>("percent")));
         progress.SetFragments(1, new[] { true, false });
         progress.SetLevelCompleted(0);
-        Assert.Equal(new[] { "locked", "percent 0", "locked", "percent 0.5", "unlocked", "frontier", "percent 0.5" }, log);
+        Assert.Equal(new[] { "locked", "percent 0", "locked", "percent 0.5", "unlocked", "frontier", "percent 0.5" }, log.Where(l => !l.StartsWith("first")));
+        Assert.Equal(new[] { "first unlocked", "first frontier", "first unlocked", "first frontier", "first unlocked" }, log.Where(l => l.StartsWith("first")));
         entry.LoadLevel();
         Frames(5);
         Assert.Equal("lvl 1", SceneManager.GetActiveScene().name);

@@ -113,7 +113,9 @@ public class SavedDataTests : Scene
         Assert.Equal(4, log.Count);
         moves.IsProcessing = true;
         moves.Clear();
-        Assert.Equal((0, false, 5), (moves.Count, moves.IsProcessing, log.Count));
+        Assert.False(moves.IsProcessing);
+        Host.Edit(moves, "isProcessing", true);
+        Assert.Equal((0, true, 6), (moves.Count, moves.IsProcessing, log.Count));
     }
 
     [Fact]

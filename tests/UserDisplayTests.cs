@@ -81,7 +81,8 @@ public class UserDisplayTests : Scene
         Add<DisplayUserMuteMusic>(displayer, ("onMuted", On("music off")), ("onNotMuted", On("music on")));
         Add<DisplayUserMuteSound>(displayer, ("onMuted", On("sound off")), ("onNotMuted", On("sound on")));
         user.SwitchMuteSound();
-        Assert.Equal(new[] { "music on", "sound on", "music on", "sound off" }, log);
+        user.SwitchMuteMusic();
+        Assert.Equal(new[] { "music on", "sound on", "music on", "sound off", "music off", "sound off" }, log);
     }
 
     [Fact]
@@ -103,14 +104,13 @@ public class UserDisplayTests : Scene
     public void Video_slots_are_used_then_count_down()
     {
         var user = Asset<User>();
+        user.Time1 = System.DateTime.Now.Ticks;
         var text = Add<Text>();
         var video = Add<DisplayUserVideoLeft>(Displayer(user), ("text", text), ("onVideo", On("video")), ("onNoVideo", On("no video")));
-        Assert.Equal("Video left : 2", text.text);
+        Assert.Equal("Video left : 1", text.text);
         video.SeeVideo();
         video.RemoveVideo();
-        Assert.Equal("Video left : 1", text.text);
-        Assert.True(user.Time1 > 0);
-        video.RemoveVideo();
+        Assert.True(user.Time2 > 0);
         video.SeeVideo();
         var clock = Stopwatch.StartNew();
         while (!text.text.StartsWith("Wait") && clock.ElapsedMilliseconds < 3000)
