@@ -58,8 +58,7 @@ public class ProcessPlayer : MonoBehaviour
 
             if (Physics.Raycast(new Ray(transform.position, move), out hit, 1f))
             {
-                onPlayerExplode.Invoke();
-                processDirection.IsProcessing = false;
+                Stop(onPlayerExplode);
                 yield break;
             }
 
@@ -74,13 +73,17 @@ public class ProcessPlayer : MonoBehaviour
 
             if (!Physics.Raycast(new Ray(transform.position, Vector3.down), out hit, 1f))
             {
-                onPlayerFall.Invoke();
-                processDirection.IsProcessing = false;
+                Stop(onPlayerFall);
                 yield break;
             }
         }
 
-        onEndProcess.Invoke();
+        Stop(onEndProcess);
+    }
+
+    private void Stop(UnityEvent reason)
+    {
+        reason.Invoke();
         processDirection.IsProcessing = false;
     }
 }
