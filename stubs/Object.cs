@@ -58,8 +58,7 @@ namespace UnityEngine
             return go.transform;
         }
 
-        public static T FindObjectOfType<T>() where T : Object =>
-            Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => Engine.Live<T>().FirstOrDefault();
     }
 
     public sealed class GameObject : Object

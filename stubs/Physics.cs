@@ -35,14 +35,12 @@ namespace UnityEngine
 
     public static class Physics
     {
-        static IEnumerable<Collider> Colliders() => Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider>();
-
         /// <summary>The nearest collider that the ray enters within maxDistance, not one it starts in.
         /// Trigger colliders are not hit, as with the project setting "Queries Hit Triggers" off.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = Mathf.Infinity)
         {
             hit = default;
-            foreach (var c in Colliders().Where(c => !c.isTrigger && !c.bounds.Contains(ray.origin)))
+            foreach (var c in Engine.Live<Collider>().Where(c => !c.isTrigger && !c.bounds.Contains(ray.origin)))
                 if (c.bounds.IntersectRay(ray, out float distance) && distance <= maxDistance)
                 {
                     maxDistance = distance;
@@ -55,7 +53,7 @@ namespace UnityEngine
         /// or stops overlapping it.</summary>
         internal static void Contacts()
         {
-            var all = Colliders().ToList();
+            var all = Engine.Live<Collider>().ToList();
             foreach (var trigger in all.Where(c => c.isTrigger))
             {
                 var now = all.Where(c => c.gameObject != trigger.gameObject && c.bounds.Overlaps(trigger.bounds)).ToList();
@@ -79,8 +77,7 @@ namespace UnityEngine
         public int pixelWidth = 1920, pixelHeight = 1080;
 
         /// <summary>The first active camera tagged MainCamera.</summary>
-        public static Camera main => Engine.objects.Where(o => o.activeInHierarchy && o.tag == "MainCamera")
-            .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => Engine.Live<Camera>().FirstOrDefault(c => c.tag == "MainCamera");
 
         /// <summary>From the camera through a pixel, over the field of view.</summary>
         public Ray ScreenPointToRay(Vector3 position)
