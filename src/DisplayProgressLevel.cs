@@ -10,12 +10,6 @@ public class DisplayProgressLevel : ProgressLevelPropertyDisplayer
 
     [SerializeField] private UnityEvent onLevelCompleted = new UnityEvent();
 
-    private void Start()
-    {
-        AddListeners();
-    }
-
-
     private void OnEnable()
     {
         AddListeners();

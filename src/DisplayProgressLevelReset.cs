@@ -8,11 +8,6 @@ public class DisplayProgressLevelReset : ProgressLevelPropertyDisplayer
 {
     [SerializeField] private UnityEvent onLevelReset = new UnityEvent();
 
-    private void Start()
-    {
-        Displayer.onLevelReset.AddListener(ResetLevel);
-    }
-
     private void OnEnable()
     {
         Displayer.onLevelReset.AddListener(ResetLevel);

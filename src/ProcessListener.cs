@@ -35,11 +35,6 @@ public class ProcessListener : MonoBehaviour
         player = FindObjectOfType<ProcessPlayer>();
     }
 
-    private void Start()
-    {
-        AddListeners();
-    }
-
     /// <summary>
     /// Listeners are attached on enable and detached on disable, so a disabled listener relays
     /// nothing.

@@ -85,7 +85,7 @@ public class LevelTests : Scene
         buttons.SetLevelCompleted();
         Assert.True(progress.IsCompleted(1) && progress.IsFragmentEarned(1, 1));
         Assert.Contains("\"isCompleted\":true,\"fragment\":[false,true]", Saved("progress.txt"));
-        Assert.Equal(new[] { "not earned", "completed", "earned" }, log.Distinct());
+        Assert.Equal(new[] { "not earned", "completed", "earned", "earned" }, log);
     }
 
     [Fact]
@@ -104,7 +104,7 @@ public class LevelTests : Scene
         buttons.SetLevelCompleted();
         Assert.False(progress.IsFragmentEarned(1, 0));
         Assert.True(shown.activeSelf);
-        Assert.Equal(new[] { "fragment reset", "level reset", "reset view" }, log.Distinct().OrderBy(s => s));
+        Assert.Equal(new[] { "level reset", "reset view", "fragment reset" }, log);
     }
 
     [Fact]

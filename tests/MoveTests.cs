@@ -93,12 +93,15 @@ public class MoveTests : Scene
     public void Listener_relays_the_player_events()
     {
         var player = Player((0, 0), (0, 1));
-        Add<ProcessListener>(null, ("onProcessStart", On("relayed start")), ("onStep", On<FloatEvent, float>("relayed step")),
+        var listener = Add<ProcessListener>(null, ("onProcessStart", On("relayed start")), ("onStep", On<FloatEvent, float>("relayed step")),
             ("onEndProcess", On("relayed end")), ("onPlayerTeleport", On("relayed teleport")));
         Frames();
         Walk(player, Direction.forward);
+        listener.gameObject.SetActive(false);
         player.Teleport(player.transform);
-        Assert.Subset(log.ToHashSet(), new[] { "relayed start", "relayed step 1", "relayed end", "relayed teleport" }.ToHashSet());
+        listener.gameObject.SetActive(true);
+        player.Teleport(player.transform);
+        Assert.Equal(new[] { "relayed start", "step 1", "relayed step 1", "end", "relayed end", "teleport", "teleport", "relayed teleport" }, log);
     }
 
     [Fact]
