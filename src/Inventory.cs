@@ -30,7 +30,11 @@ public class Inventory : ScriptableObject, IValueChangeNotifier, ISaveHandler
 
     public void Load()
     {
+        // The meshes are set in the inspector, never saved by play, and a saved reference to one only
+        // holds for the session that wrote it: the asset keeps its own.
+        Mesh[] meshes = geometryMeshes;
         SaveUtils.LoadFromJson<Inventory>(this, "inventory.txt");
+        geometryMeshes = meshes;
         OnValueChange.Invoke();
     }
 

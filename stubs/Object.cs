@@ -10,6 +10,19 @@ namespace UnityEngine
     {
         internal bool destroyed;
 
+        static readonly List<WeakReference<Object>> instances = new List<WeakReference<Object>>();
+        /// <summary>Holds for this run only, as the engine's instance ids do; 0 is none.</summary>
+        internal readonly int instanceID;
+
+        public Object()
+        {
+            instances.Add(new WeakReference<Object>(this));
+            instanceID = instances.Count;
+        }
+
+        /// <summary>A destroyed object comes back as it is, equal to null.</summary>
+        internal static Object FromInstanceID(int id) => id > 0 && id <= instances.Count && instances[id - 1].TryGetTarget(out var o) ? o : null;
+
         public virtual string name { get; set; } = "";
 
         static Object Alive(Object o) => o is null || o.destroyed ? null : o;

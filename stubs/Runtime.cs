@@ -50,19 +50,39 @@ namespace UnityEngine
         public static void OpenURL(string url) => Console.WriteLine("Open URL: " + url);
     }
 
-    /// <summary>Public and [SerializeField] fields, without references to engine objects.</summary>
+    /// <summary>Public and [SerializeField] fields; a reference to an engine object is written as its
+    /// instance id, which finds the object again only in the run that wrote it.</summary>
     public static class JsonUtility
     {
+        class Reference : JsonConverter
+        {
+            public override bool CanConvert(Type objectType) => true;
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+            {
+                writer.WriteStartObject();
+                writer.WritePropertyName("instanceID");
+                writer.WriteValue((value as Object)?.instanceID ?? 0);
+                writer.WriteEndObject();
+            }
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer) =>
+                Object.FromInstanceID((int)Newtonsoft.Json.Linq.JObject.Load(reader)["instanceID"]);
+        }
+
         class Fields : DefaultContractResolver
         {
-            static bool Reference(Type t) => typeof(Object).IsAssignableFrom(t.IsArray ? t.GetElementType() : t.IsGenericType ? t.GetGenericArguments()[0] : t);
+            static readonly Reference reference = new Reference();
 
-            protected override List<MemberInfo> GetSerializableMembers(Type type) =>
-                Serialized.Fields(type).Where(f => !Reference(f.FieldType)).Cast<MemberInfo>().ToList();
+            protected override List<MemberInfo> GetSerializableMembers(Type type) => Serialized.Fields(type).Cast<MemberInfo>().ToList();
 
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization serialization)
             {
                 var property = base.CreateProperty(member, serialization);
+                var t = ((FieldInfo)member).FieldType;
+                if (typeof(Object).IsAssignableFrom(t)) property.Converter = reference;
+                else if (typeof(Object).IsAssignableFrom(t.IsArray ? t.GetElementType() : t.IsGenericType ? t.GetGenericArguments()[0] : t))
+                    property.ItemConverter = reference;
                 property.Readable = property.Writable = true;
                 return property;
             }

@@ -140,14 +140,16 @@ public class SavedDataTests : Scene
         var inventory = Asset<Inventory>(("vision", 2), ("geometryUnlocked", new[] { true, false }), ("geometrySelected", 1), ("geometryMeshes", new[] { new Mesh(), mesh }));
         inventory.OnValueChange.AddListener(() => log.Add("change"));
         inventory.Vision--;
-        var loaded = Asset<Inventory>();
+        var own = new Mesh();
+        var loaded = Asset<Inventory>(("geometryMeshes", new[] { new Mesh(), own }));
         loaded.Load();
         Assert.Equal((1, 1), (loaded.Vision, log.Count));
+        Assert.Same(own, loaded.GetCurrentGeometryMesh());
         Assert.Equal((true, false, false, true), (inventory.IsGeometryUnlocked(0), inventory.IsGeometryUnlocked(1), inventory.IsGeometrySelected(0), inventory.IsGeometrySelected(1)));
         Assert.Same(mesh, inventory.GetCurrentGeometryMesh());
         Assert.False(inventory.IsGeometryUnlocked(2));
         Assert.False(inventory.IsGeometrySelected(-1));
-        Assert.Null(loaded.GetCurrentGeometryMesh());
+        Assert.Null(Asset<Inventory>().GetCurrentGeometryMesh());
         Assert.Equal(3, errors.ToString().Split("is not listed").Length - 1);
     }
 
