@@ -33,8 +33,12 @@ public class DisplayUserIncrementedFragment : UserPropertyDisplayer {
 
         base.OnEnable();
 
-        // Captures the value the count animation starts from.
-        oldValue = Displayer.Item.Fragment;
+        // Captures the value the count animation starts from, unless the draw above has just
+        // started an animation from the number shown.
+        if (coroutine == null) {
+
+            oldValue = Displayer.Item.Fragment;
+        }
     }
 
     public override void Display(User item) {

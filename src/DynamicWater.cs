@@ -46,7 +46,7 @@ public class DynamicWater : MonoBehaviour
                 float y = height * Mathf.PerlinNoise(
                     offset.x - currentTime * speed.x + vertices[i].x * scale,
                     offset.y - currentTime * speed.y + vertices[i].z * scale);
-                vertices[i].y = Mathf.Clamp(y, 0.5f, 1f);
+                vertices[i].y = Mathf.Clamp(y, 0f, 1f);
             }
         }
         mesh.vertices = vertices;

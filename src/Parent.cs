@@ -29,7 +29,7 @@ public class Parent : MonoBehaviour
         Transform parent = transform.parent;
         for (int i = 0; i < degree; i++)
         {
-            if(parent.parent != null)
+            if(parent != null && parent.parent != null)
             {
                 parent = parent.parent;
             }

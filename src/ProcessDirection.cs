@@ -62,17 +62,19 @@ public class ProcessDirection : ScriptableObject, IValueChangeNotifier, ISaveHan
                 case Direction.left: directions[id] = Direction.right; break;
                 default: break;
             }
+            OnValueChange.Invoke();
         }
     }
 
     /// <summary>
-    /// An index past the end is ignored; listeners are not notified of the replacement.
+    /// An index past the end is ignored and no change event is raised.
     /// </summary>
     public void ReplaceDirectionAtIndex(int id, Direction dir)
     {
         if (id < directions.Count)
         {
             directions[id] = dir;
+            OnValueChange.Invoke();
         }
     }
 

@@ -21,11 +21,11 @@ public class ProgressLevelSceneLoader : ProgressLevelPropertyDisplayer
 
     public void ReloadScene()
     {
-        // The load starts on every call. Only the first call starts the waiting coroutine, so
-        // onStartLoad fires once.
-        AsyncOperation scene = SceneManager.LoadSceneAsync(SceneManager.GetActiveScene().name);
+        // Only the first call starts the load and the waiting coroutine, so the scene loads once
+        // and onStartLoad fires once.
         if (coroutine == null)
         {
+            AsyncOperation scene = SceneManager.LoadSceneAsync(SceneManager.GetActiveScene().name);
             coroutine = StartCoroutine(Operation(scene));
         }
     }

@@ -69,12 +69,13 @@ public class SceneLoader : MonoBehaviour
 
     private IEnumerator Operation()
     {
-        yield return new WaitForSeconds(delay);
-        onStartLoad.Invoke();
-
-        // While activation is held, the scene appears only after ActivateScene.
+        // While activation is held, the scene appears only after ActivateScene; it is held at once,
+        // since the load has already started and may finish during the delay.
         if (activation)
             asyncOperation.allowSceneActivation = false;
+
+        yield return new WaitForSeconds(delay);
+        onStartLoad.Invoke();
 
         // Loading stops at 0.9 until activation, so only values below 0.9 are reported and 1.0
         // never is.

@@ -17,8 +17,8 @@ public class ViewStack : MonoBehaviour
         for (int i = 0; i < transform.childCount; i++)
         {
             transform.GetChild(i).gameObject.SetActive(false);
-            onViewChange.Invoke(null);
         }
+        onViewChange.Invoke(null);
     }
 
     public void Select(GameObject selection)

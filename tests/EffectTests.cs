@@ -13,14 +13,13 @@ public class EffectTests : Scene
         With<MeshFilter>(go, ("sharedMesh", shared));
         var collider = With<MeshCollider>(go);
         var water = With<DynamicWater>(go);
-        water.height = 1.5f;
         water.scale = 1;
         water.speed = new Vector2(1, 1);
         water.allowCollision = true;
         go.SetActive(true);
         var heights = Enumerable.Range(0, 10).Select(i => { Frames(1, 0.1f); return go.GetComponent<MeshFilter>().mesh.vertices; }).ToList();
         Assert.All(heights, v => Assert.Equal(0, v[0].y));
-        Assert.All(heights, v => Assert.InRange(v[1].y, 0.5f, 1f));
+        Assert.All(heights, v => Assert.InRange(v[1].y, 0f, 0.05f));
         Assert.True(heights.Select(v => v[1].y).Distinct().Count() > 1);
         Assert.Equal(1, shared.vertices[1].y);
         Assert.Same(go.GetComponent<MeshFilter>().mesh, collider.sharedMesh);

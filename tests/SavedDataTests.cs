@@ -110,12 +110,12 @@ public class SavedDataTests : Scene
         moves.OneWayDirectionAtIndex(2, Direction.left);
         moves.RemoveDirectionAtIndex(0);
         Assert.Equal(new[] { Direction.right, Direction.forward }, Enumerable.Range(0, moves.Count).Select(moves.GetDirection));
-        Assert.Equal(4, log.Count);
+        Assert.Equal(7, log.Count);
         moves.IsProcessing = true;
         moves.Clear();
         Assert.False(moves.IsProcessing);
         Host.Edit(moves, "isProcessing", true);
-        Assert.Equal((0, true, 6), (moves.Count, moves.IsProcessing, log.Count));
+        Assert.Equal((0, true, 9), (moves.Count, moves.IsProcessing, log.Count));
     }
 
     [Fact]

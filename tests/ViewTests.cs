@@ -21,7 +21,7 @@ public class ViewTests : Scene
         stack.SelectPrevious();
         stack.SelectNone();
         Assert.DoesNotContain(views, v => v.activeSelf);
-        Assert.Equal(new[] { "c", "a", "c", "none", "none", "none" }, log);
+        Assert.Equal(new[] { "c", "a", "c", "none" }, log);
     }
 
     [Fact]
@@ -54,6 +54,9 @@ public class ViewTests : Scene
         Frames(2);
         Assert.Equal("menu", SceneManager.GetActiveScene().name);
         Assert.True(loader == null);
+        Add<SceneLoader>(null, ("delay", 0.5f), ("activation", true)).LoadAsync("next");
+        Frames(20, 0.05f);
+        Assert.Equal("menu", SceneManager.GetActiveScene().name);
     }
 
     [Fact]
