@@ -23,7 +23,7 @@ public class DisplayProgressLevelFragmentPercent : ProgressPropertyDisplayer {
 
         // 2 of 4 fragments gives 0.5. A level with no fragments divides 0 by 0, which gives NaN,
         // and that is shown as complete.
-        float percent = (float)currentFragment / (float)maxFragment;
+        float percent = (float)currentFragment / maxFragment;
 
         if (float.IsNaN(percent)) {
 

@@ -68,11 +68,10 @@ public class DisplayProgressLevelMenu : ProgressPropertyDisplayer
         // sprites.
         for (int i = 0; i < this.sprites.Length; ++i)
         {
-            GameObject gameObject = prefab;
             // Sets the Id on the prefab itself before cloning, and the clone carries it.
-            gameObject.GetComponent<DisplayProgressLevelUnlocked>().Id = order[i];
+            prefab.GetComponent<DisplayProgressLevelUnlocked>().Id = order[i];
 
-            GameObject instantiate = Instantiate(gameObject, this.transform);
+            GameObject instantiate = Instantiate(prefab, this.transform);
             instantiate.name = "lvl " + order[i];
             instantiate.transform.Find("path").gameObject.GetComponent<Image>().sprite = this.sprites[order[i]];
             instantiate.transform.Find("path").gameObject.GetComponent<Image>().SetNativeSize();

@@ -62,7 +62,7 @@ public class DisplayProgressLevelUnlocked : ProgressPropertyDisplayer {
         }
 
         // A level without fragments gives 0/0, which is NaN and is reported as 100%.
-        float percent = (float)currentFragment / (float)maxFragment;
+        float percent = (float)currentFragment / maxFragment;
 
         if(float.IsNaN(percent)) {
 

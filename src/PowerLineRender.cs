@@ -47,7 +47,7 @@ public class PowerLineRender : MonoBehaviour
             line.positionCount = positionCount;
             for (int i = 0; i < positionCount; i++)
             {
-                Vector3 point = Vector3.Lerp(startPoint.position, endPoint.position, (float)i / (float)(positionCount - 1));
+                Vector3 point = Vector3.Lerp(startPoint.position, endPoint.position, (float)i / (positionCount - 1));
                 // Both noise inputs are the same value, so the noise is sampled along a diagonal.
                 // Time scrolls it, and scale spaces neighbouring points apart.
                 float newY = height * Mathf.PerlinNoise(

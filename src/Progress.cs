@@ -250,6 +250,6 @@ public class Progress : ScriptableObject, IValueChangeNotifier, ISaveHandler {
     public float GetNormalizedProgression() {
 
         // With 3 unlocked levels out of 10 this gives 0.3; with every level complete it gives 1.
-        return (float)GetLastUnlockedLevelId() / (float)levels.Length;
+        return (float)GetLastUnlockedLevelId() / levels.Length;
     }
 }
